@@ -215,7 +215,7 @@ namespace UnityEngine
         static float Degrees(double radians)
         {
             double degrees = radians * 180.0 / Math.PI % 360.0;
-            degrees = degrees < 0 ? degrees + 360.0 : degrees;
+            degrees = degrees <= 0 ? degrees + 360.0 : degrees;
             return degrees > 359.9995 ? 0f : (float)degrees;
         }
     }

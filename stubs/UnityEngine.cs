@@ -192,7 +192,7 @@ namespace UnityEngine
 
         public override string ToString()
         {
-            return "Animator " + string.Join(" ", bools.Select(b => b.Key + "=" + b.Value));
+            return "Animator" + string.Concat(bools.Select(b => " " + b.Key + "=" + b.Value));
         }
     }
 
