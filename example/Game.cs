@@ -96,6 +96,10 @@ public class Game
             {
                 Touch(target, "OnTriggerExit", contact.Value);
             }
+            else
+            {
+                output.WriteLine(words[1] + " is not touching " + words[2]);
+            }
         }
         else if (command == "hit 2")
         {
