@@ -104,6 +104,7 @@ public class LevelsHandler : MonoBehaviour
         OffRoad = false;
         green = false;
         SnowR = false;
+        Cliff = false;
         // Defaults are every StopN on, every StopNN off, and all optional scenery and weather off.
         // Level blocks switch a StopN off and its StopNN on where needed.
         Stop1.SetActive(true);

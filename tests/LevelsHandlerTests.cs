@@ -6,6 +6,8 @@ public class LevelsHandlerTests : GameTest
     [Fact]
     public void StartSetsUpTheChosenLevel()
     {
+        // Level 1 sets the cliff flag; the next level's start must clear it.
+        Play("prefs Level_1 1", "load level");
         Play("prefs Level_1 3", "prefs HighScore2 777", "load level", "wait 0.02");
 
         Transform arrow = game.Find("ArrowIndicator").transform;
@@ -23,6 +25,7 @@ public class LevelsHandlerTests : GameTest
         Assert.Equal("TruckTex3", game.Find("PlayerTruckTrailer").GetComponent<Renderer>().material.mainTexture.name);
         Assert.Equal("Terrain layers=tex3[0],tex3[1],tex3[2]", game.Find("Terrainn").GetComponent<Terrain>().ToString());
         Assert.True(LevelsHandler.OffRoad);
+        Assert.False(LevelsHandler.Cliff);
         Assert.Equal(110, game.Find("LevelsHandler").GetComponent<LevelsHandler>().LevelTime);
         Assert.Equal("777", Text("BestScore"));
     }
