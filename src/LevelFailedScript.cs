@@ -6,7 +6,7 @@ public class LevelFailedScript : MonoBehaviour {
     float Timer;
 
     public GameObject LevelFailed;
-    bool LEvelFailed;
+    bool CanFail;
 
     public GameObject Truck;
 
@@ -14,7 +14,7 @@ public class LevelFailedScript : MonoBehaviour {
     void Start () {
         
         LevelFailed.SetActive(false);
-        LEvelFailed = true;
+        CanFail = true;
     }
 
     /// <summary>
@@ -34,11 +34,11 @@ public class LevelFailedScript : MonoBehaviour {
                     Truck.GetComponent<RCCCarControllerV2>().ChangeStering();
                 }
 
-                // LEvelFailed guards the panel and ads so they fire once even though OnTriggerStay
+                // CanFail guards the panel and ads so they fire once even though OnTriggerStay
                 // keeps being called.
-                if (LEvelFailed == true)
+                if (CanFail == true)
                 {
-                    LEvelFailed = false;
+                    CanFail = false;
                     LevelFailed.SetActive(true);
                     AdsScript.RemoveSmartBanner();
 
